@@ -1,0 +1,61 @@
+using System.Windows.Forms;
+using System.Timers;
+
+namespace CalendarVisualDesigner
+{
+	/// <summary>
+	/// Summary description for PropertyGridEx.
+	/// </summary>
+	public class PropertyGridEx : PropertyGrid
+	{
+		/// <summary>
+		/// The interval is in milliseconds, so 100 means at most ten checks per second.
+		/// </summary>
+		System.Timers.Timer m_Timer = new System.Timers.Timer(100); // Проверяем не чаще чем раз в 1/10 секунды
+		public PropertyGridEx()
+		{
+			m_Timer.Enabled = true;
+			m_Timer.AutoReset = true;
+		}
+
+		bool m_bNeedRefresh = false;
+		public void SetNeedRefresh()
+		{
+			m_bNeedRefresh = true;
+		}
+
+		/// <summary>
+		/// Refreshes every child control once per request, clearing the flag first so a request
+		/// made during the walk is kept for the next tick.
+		/// </summary>
+		private void TimerRefresh(object sender, ElapsedEventArgs e)
+		{
+			if (m_bNeedRefresh)
+			{
+				m_bNeedRefresh = false;
+				Control control = null;
+				for (;;)
+				{
+					control = GetNextControl(control, true);
+					if (control == null)
+						break;
+					else
+						control.Refresh();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Every selected object is cast to PropObjectWrapper, so a selection holding any other
+		/// type throws here.
+		/// </summary>
+		public void IgnoreNextSetProperty(string szPropName)
+		{
+			for (int i = 0; i < SelectedObjects.Length; i++)
+			{
+				((PropObjectWrapper)SelectedObjects[i]).IgnoreNextSetProperty(szPropName);
+			}
+		}
+
+	}
+}
