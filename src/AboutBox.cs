@@ -22,7 +22,7 @@ namespace CalendarVisualDesigner
         internal System.Windows.Forms.Label label_Developer;
         internal System.Windows.Forms.LinkLabel linkLabel_Email_gmail;
         private TextBox textBox_License;
-        internal Label label_web;
+        internal System.Windows.Forms.Label label_web;
 
 
         public AboutBox()

@@ -9,7 +9,7 @@ namespace CalendarVisualDesigner
 	/// <summary>
 	/// Base class for a cell
 	/// </summary>
-	public abstract class Cell: SelectItem, ISidePropertiesKeeper
+	public abstract class Cell: SelectItem, ISidePropertiesKeeper, IChild
 	{	
 		/// <summary>
 		/// Reveives a reference value of the cell's parent interface

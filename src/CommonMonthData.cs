@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using Common;
+using static CalendarVisualDesigner.Common;
 
 namespace CalendarVisualDesigner
 {

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
-using Common;
+using static CalendarVisualDesigner.Common;
 using System.Xml.Serialization;
 using System.Drawing.Text;
 

@@ -105,9 +105,10 @@ namespace CalendarVisualDesigner
             // Set necessary property for a good drawing
             ComprehensiveGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic; // this gives the highest quality, but is slowest to calculate
             ComprehensiveGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit; // The best quality in free space of ClearType anti-aliasing.
-            // PageScale shrinks document units to screen pixels. At zoom 0.5, a 200-unit-wide
-            // label is drawn 100 pixels wide.
-            ComprehensiveGraphics.PageScale = dZoom;
+            // The scale shrinks document units to screen pixels. At zoom 0.5, a 200-unit-wide
+            // label is drawn 100 pixels wide. A world scale is used, since Mono's GDI+ ignores
+            // PageScale in pixel units.
+            ComprehensiveGraphics.ScaleTransform(dZoom, dZoom);
             ComprehensiveGraphics.PageUnit = GraphicsUnit.Pixel;
            
             // The translation runs in page units, so the pixel offset is divided by zoom. A clip

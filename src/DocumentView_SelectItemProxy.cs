@@ -3,7 +3,7 @@ namespace CalendarVisualDesigner
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System;
-	using Common;
+	using static CalendarVisualDesigner.Common;
 
 	/// <summary>
 	/// Summary description for DocumentView_SelectItemProxy.
@@ -50,8 +50,8 @@ namespace CalendarVisualDesigner
 			// Panel size is the zoomed page plus one handle diameter plus one pixel. Example:
 			// width 400, zoom 0.5 and radius 4 give 200 + 8 + 1 = 209.
 			this.Size = new System.Drawing.Size(
-				(int)(m_docSelItemProxy.Document.ViewSize.Width * m_docSelItemProxy.Document.View.Zoom + Common.SelectFrame.nHandlerRadius_ * 2+1),
-				(int)(m_docSelItemProxy.Document.ViewSize.Height * m_docSelItemProxy.Document.View.Zoom + Common.SelectFrame.nHandlerRadius_ * 2+1));
+				(int)(m_docSelItemProxy.Document.ViewSize.Width * m_docSelItemProxy.Document.View.Zoom + SelectFrame.nHandlerRadius_ * 2+1),
+				(int)(m_docSelItemProxy.Document.ViewSize.Height * m_docSelItemProxy.Document.View.Zoom + SelectFrame.nHandlerRadius_ * 2+1));
 			
 			this.Invalidate();
 		}
@@ -239,7 +239,7 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		protected override void OnMouseLeave(System.EventArgs e) 
 		{
-			((Common.IView)this).Cursor = ((Common.IView)this).StatusCursor;
+			((IView)this).Cursor = ((IView)this).StatusCursor;
 		}
 	}
 }

@@ -3,7 +3,7 @@ namespace CalendarVisualDesigner
 	using System.Collections;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using Common;
+	using static CalendarVisualDesigner.Common;
 
 	/// <summary>
 	/// Summary description for DocumentView_SelectFrame.
@@ -14,7 +14,7 @@ namespace CalendarVisualDesigner
 		/// Three handles: the middle of the right edge, the bottom-right corner and the middle of
 		/// the bottom edge.
 		/// </summary>
-		public Document_SelectFrame(Common.SelectItem Item) : base(Item)		
+		public Document_SelectFrame(SelectItem Item) : base(Item)		
 		{
 		}
 

@@ -1,7 +1,7 @@
 namespace CalendarVisualDesigner
 {
 	using System.Drawing;
-	using Common;
+	using static CalendarVisualDesigner.Common;
 
 	/// <summary>
 	/// Summary description for Document_SelectFrame.

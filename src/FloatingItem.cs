@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Common;
+using static CalendarVisualDesigner.Common;
 using System.Xml.Serialization;
 
 
@@ -189,7 +189,7 @@ namespace CalendarVisualDesigner
 		}
 		#endregion
 
-		protected override SelectFrame CreateSelectFrame()
+		protected override object CreateSelectFrame()
 		{
 			return new FloatingItemSelectFrame(this);
 		}

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Common;
+using static CalendarVisualDesigner.Common;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
@@ -63,7 +63,7 @@ namespace CalendarVisualDesigner
 		private Label m_Label;
 		[Browsable(false)]
 		[XmlIgnore]
-		public override Common.IChild[] Children
+		public override IChild[] Children
 		{
 			get
 			{

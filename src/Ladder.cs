@@ -4,7 +4,7 @@ namespace CalendarVisualDesigner
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Collections;
-	using Common;
+	using static CalendarVisualDesigner.Common;
 
 	/// <summary>
 	/// Summary description for Ladder.
@@ -102,9 +102,9 @@ namespace CalendarVisualDesigner
 				bProcessed = cellLast == cellSource;
 			}
 		
-			if (bProcessed && Parent is Common.ISidePropertiesKeeper)
+			if (bProcessed && Parent is ISidePropertiesKeeper)
 			{
-				value = ((Common.ISidePropertiesKeeper)Parent).OnSideParamChanged(side, sideParam, value, this);
+				value = ((ISidePropertiesKeeper)Parent).OnSideParamChanged(side, sideParam, value, this);
 			}
 			
 			return value;

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Common;
+using static CalendarVisualDesigner.Common;
 using System.Drawing;
 using System.Collections;
 

@@ -1,7 +1,7 @@
 namespace CalendarVisualDesigner
 {
 	using System.Windows.Forms;
-	using Common;
+	using static CalendarVisualDesigner.Common;
 
 	/// <summary>
 	/// Summary description for MonthDaysCell.
@@ -67,7 +67,7 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		private void OnLabelTextAlignIsChanged(bool bHorz, ref Common.Alignment value)
 		{
-			if (Parent is Common.ISidePropertiesKeeper)
+			if (Parent is ISidePropertiesKeeper)
 			{
 				Common.SideType sideParented;
 				

@@ -1,6 +1,6 @@
 using System.Drawing.Text;
 using System.Windows.Forms;
-using Common;
+using static CalendarVisualDesigner.Common;
 using System.Xml.Serialization;
 using System.ComponentModel;
 

@@ -16,6 +16,8 @@ namespace CalendarVisualDesigner
 		{
 			m_Timer.Enabled = true;
 			m_Timer.AutoReset = true;
+			m_Timer.SynchronizingObject = this;
+			m_Timer.Elapsed += new ElapsedEventHandler(TimerRefresh);
 		}
 
 		bool m_bNeedRefresh = false;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml.Serialization;
-using Common;
+using static CalendarVisualDesigner.Common;
 
 namespace CalendarVisualDesigner
 {

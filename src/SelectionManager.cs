@@ -74,6 +74,7 @@ namespace CalendarVisualDesigner
         public enum CommandResult
         {
             None = 0x00,
+            OK = 0x00,
             ItemWasSelected = 0x01,
             ItemWasUnselected = 0x02,
             AllItemsWereSelected = 0x04,

@@ -1,6 +1,6 @@
 using System.ComponentModel; //for [Browsable(false)] attribute
 using System.Xml.Serialization;
-using Common;
+using static CalendarVisualDesigner.Common;
 
 namespace CalendarVisualDesigner
 {
