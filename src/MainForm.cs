@@ -174,12 +174,13 @@ namespace CalendarVisualDesigner
 			panel_Document.Controls.Add(panel_DocumentView_SelectItemProxy);
 
 			// Only the first command-line argument is used as a file to open; any further
-			// arguments are ignored, and with no arguments a blank document is created.
+			// arguments are ignored, and with no arguments, or a file that can't be opened, a
+			// blank document is created.
 			if (args != null && args.Length > 0)
 			{
 				OpenDocument(args[0]);
 			}
-			else
+			if (Document.ActiveDocument == null)
 			{
 				CreateNewDocument();
 			}

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CalendarVisualDesigner.Tests
+{
+	/// <summary>
+	/// Starts the main window as the program does and answers its modal dialogs.
+	/// </summary>
+	static class Ui
+	{
+		public static MainForm Start(params string[] args)
+		{
+			// Only one main window lives in a run of the program, so the static selection event
+			// is cleared of the windows of earlier tests.
+			Document.ActiveDocument = null;
+			typeof(SelectionManager).GetField("SelectionChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			MainForm form = new MainForm(args);
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// Repaints the page, as the window does after every edit; minimum sizes are measured
+		/// while drawing.
+		/// </summary>
+		public static void Paint(MainForm form)
+		{
+			form.panel_DocumentView.Invalidate();
+			form.panel_DocumentView.Update();
+		}
+
+		/// <summary>
+		/// Runs act on the next modal window that opens.
+		/// </summary>
+		public static void Answer(Action<Form> act)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.Modal && f.Visible)
+					{
+						timer.Stop();
+						timer.Dispose();
+						act(f);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		public static void AnswerButton(string text)
+		{
+			Answer(delegate(Form f) { Find<Button>(f, b => b.Text.Replace("&", "") == text).PerformClick(); });
+		}
+
+		/// <summary>
+		/// Types the path into a file dialog and accepts it.
+		/// </summary>
+		public static void AnswerFile(string path)
+		{
+			Answer(delegate(Form f)
+			{
+				Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+				Find<Button>(f, b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+			});
+		}
+
+		public static T Find<T>(Control parent, Predicate<T> match) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T && match((T)c))
+					return (T)c;
+				T found = Find<T>(c, match);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		public static object Call(object target, string method, params object[] args)
+		{
+			Type t = target.GetType();
+			while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly) == null)
+				t = t.BaseType;
+			return t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly).Invoke(target, args);
+		}
+
+		public static string TempFile(string ext)
+		{
+			return Path.Combine(Path.GetTempPath(), "cvd_" + Guid.NewGuid().ToString("N") + ext);
+		}
+	}
+}
+
+namespace CalendarVisualDesigner.Tests
+{
+	static class Items
+	{
+		public static Month Month(Month.MonthInYearType m)
+		{
+			foreach (object o in Document.ActiveDocument.Items)
+				if (o is Month && ((Month)o).MonthInYear == m)
+					return (Month)o;
+			return null;
+		}
+
+		public static MonthDoWDaysLadder DoWDays(Month month)
+		{
+			return (MonthDoWDaysLadder)month.Ladder.GetCell(month.Ladder.GetCell(0) is MonthNameCell ? 1 : 0);
+		}
+
+		public static void Mouse(DocumentView view, string method, int x, int y)
+		{
+			Ui.Call(view, method, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0));
+		}
+
+		public static void Key(DocumentView view, System.Windows.Forms.Keys key)
+		{
+			Ui.Call(view, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(key));
+		}
+
+		/// <summary>
+		/// The centre of a page rectangle in the view's zoomed pixels.
+		/// </summary>
+		public static System.Drawing.Point Centre(System.Drawing.Rectangle rc, float zoom)
+		{
+			return new System.Drawing.Point((int)((rc.Left + rc.Width / 2) * zoom), (int)((rc.Top + rc.Height / 2) * zoom));
+		}
+	}
+}
