@@ -70,5 +70,29 @@ namespace CalendarVisualDesigner.Tests
 				Assert.Same(doc, Document.ActiveDocument);
 			}
 		}
+	
+
+		[Fact]
+		public void ChangedCalendarAsksBeforeNewAndCancelKeepsIt()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				Document doc = Document.ActiveDocument;
+				doc.IsChanged = true;
+				Ui.AnswerButton("Cancel");
+				form.menuItem_File_New.PerformClick();
+				Assert.Same(doc, Document.ActiveDocument);
+
+				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+				Ui.AnswerButton("Cancel");
+				Ui.Call(form, "OnClosing", e);
+				Assert.True(e.Cancel);
+
+				Ui.AnswerButton("No");
+				form.menuItem_File_New.PerformClick();
+				Assert.NotSame(doc, Document.ActiveDocument);
+				Assert.False(Document.ActiveDocument.IsChanged);
+			}
+		}
 	}
 }
