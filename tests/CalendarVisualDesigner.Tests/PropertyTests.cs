@@ -1,0 +1,141 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CalendarVisualDesigner.Tests
+{
+	public class PropertyTests
+	{
+		/// <summary>
+		/// The grid row of a selected object, found by the name the grid shows.
+		/// </summary>
+		static PropertyDescriptor Row(object selected, string displayName)
+		{
+			foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(selected))
+				if (pd.DisplayName == displayName)
+					return pd;
+			return null;
+		}
+
+		[Fact]
+		public void DocumentGridEditsTheDocumentUnderItsDisplayNames()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				Document doc = Document.ActiveDocument;
+				object grid = form.propertyGrid_Document.SelectedObject;
+				Row(grid, "Calendar Image Size").SetValue(grid, new Size(1200, 800));
+				Assert.Equal(new Size(600, 400), form.panel_DocumentView.Size);
+
+				Row(grid, "Culture").SetValue(grid, new CultureInfo("fr-FR"));
+				Month january = Items.Month(Month.MonthInYearType.January);
+				Assert.Equal("janvier", ((SimpleTextLabel)((LabelCell)january.Ladder.GetCell(0)).Label).Text);
+
+				Row(grid, "Year").SetValue(grid, 2030);
+				Assert.Equal("2030", ((SimpleTextLabel)((YearLabel)doc.Items[12]).Label).Text);
+
+				TypeConverter conv = Row(grid, "Bkg Color").Converter;
+				Row(grid, "Bkg Color").SetValue(grid, conv.ConvertFrom("Red"));
+				Assert.Equal(Color.Red.ToArgb(), doc.BackgroundColor.ColorValue.ToArgb());
+				Assert.Equal("no holidays", Row(grid, "Public Holidays").Converter.ConvertTo(doc.PublicHolidays, typeof(string)));
+			}
+		}
+
+		[Fact]
+		public void DaysOfWeekDirectionRelaysTheMonths()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				Month january = Items.Month(Month.MonthInYearType.January);
+				Assert.Equal(Common.DirectionType.Horizontal, Items.DoWDays(january).Direction);
+				Size size = january.Rect.Size;
+				object grid = form.propertyGrid_Document.SelectedObject;
+				Row(grid, "Days of Week Direction").SetValue(grid, Common.DirectionType.Horizontal);
+				Ui.Paint(form);
+				Assert.Equal(Common.DirectionType.Vertical, Items.DoWDays(january).Direction);
+				MonthDoWDaysLadder ladder = Items.DoWDays(january);
+				Assert.True(ladder.GetCell(0).Rect.Bottom <= ladder.GetCell(1).Rect.Top);
+			}
+		}
+
+		[Fact]
+		public void ItemGridEditsTheSelectedItemsTogether()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				Month january = Items.Month(Month.MonthInYearType.January);
+				Month june = Items.Month(Month.MonthInYearType.June);
+				Label nameJanuary = ((LabelCell)january.Ladder.GetCell(0)).Label;
+				Label nameJune = ((LabelCell)june.Ladder.GetCell(0)).Label;
+				SelectionManager.AddSelectedItems(new SelectItem[] { nameJanuary, nameJune });
+				object[] selected = form.propertyGrid_SelectedItems.SelectedObjects;
+				Assert.Equal(2, selected.Length);
+				Assert.Equal("Month Name Label", Row(selected[0], "Name").GetValue(selected[0]));
+				Assert.NotNull(Row(selected[0], "Text Font"));
+
+				PropertyDescriptor margins = Row(selected[1], "Margins");
+				margins.SetValue(selected[1], margins.Converter.ConvertFrom("1,2,3,4"));
+				Assert.Equal(new Common.Fields(1, 2, 3, 4), nameJanuary.Margins);
+
+				// A cancelled drop-down writes nothing.
+				form.propertyGrid_SelectedItems.IgnoreNextSetProperty("BorderColor");
+				PropertyDescriptor border = Row(selected[0], "Border Color");
+				Color before = nameJune.BorderColor.ColorValue;
+				border.SetValue(selected[0], new ColorEx(Color.Blue));
+				Assert.Equal(before, nameJune.BorderColor.ColorValue);
+				border.SetValue(selected[0], new ColorEx(Color.Blue));
+				Assert.Equal(Color.Blue, nameJune.BorderColor.ColorValue);
+			}
+		}
+
+		[Fact]
+		public void ConvertersReadWhatTheyWrite()
+		{
+			FieldsConverter fields = new FieldsConverter();
+			Assert.Equal(new Common.Fields(5, 0, 7, 0), fields.ConvertFrom("5,x,7"));
+			Assert.Equal("1,2,3,4", fields.ConvertTo(new Common.Fields(1, 2, 3, 4), typeof(string)));
+			ColorExConverter colors = new ColorExConverter();
+			ColorEx clr = (ColorEx)colors.ConvertFrom("128, 10, 20, 30");
+			Assert.Equal(Color.FromArgb(128, 10, 20, 30), clr.ColorValue);
+			Assert.Equal(clr.ColorValue, ((ColorEx)colors.ConvertFrom(colors.ConvertTo(clr, typeof(string)))).ColorValue);
+			Assert.False(new ReadOnlyBitmapConverter().CanConvertFrom(typeof(string)));
+		}
+
+		[Fact]
+		public void PublicHolidaysAreKeptInOrderAndSavedAsALists()
+		{
+			string path = Ui.TempFile(".pbhc");
+			using (MainForm form = Ui.Start())
+			using (PublicHolidaysEditForm editor = new PublicHolidaysEditForm())
+			{
+				editor.Show();
+				editor.SetHolidays(new Common.DayInYear[0], 2026);
+				editor.monthCalendar_main.SelectionStart = new DateTime(2026, 12, 25);
+				editor.button_Add.PerformClick();
+				editor.monthCalendar_main.SelectionStart = new DateTime(2026, 5, 1);
+				editor.button_Add.PerformClick();
+				editor.button_Add.PerformClick();
+				Common.DayInYear[] days = editor.GetHolidays();
+				Assert.Equal(2, days.Length);
+				Assert.Equal(5, days[0].Month);
+				Assert.Equal(12, days[1].Month);
+				Assert.True(days[0].CompareTo(new DateTime(2031, 5, 1)) == 0);
+
+				Ui.AnswerFile(path);
+				editor.button_Save.PerformClick();
+				Assert.True(File.Exists(path));
+				editor.SetHolidays(null, -1);
+				Ui.AnswerFile(path);
+				editor.button_Open.PerformClick();
+				Assert.Equal(2, editor.GetHolidays().Length);
+
+				Document.ActiveDocument.PublicHolidays = days;
+				Assert.Equal("2 holidays", new PublicHolidaysConverter().ConvertTo(days, typeof(string)));
+			}
+		}
+	}
+}
