@@ -31,7 +31,6 @@ namespace CalendarVisualDesigner.Tests
 				Ui.Answer(delegate(Form f)
 				{
 					caption = f.GetType().Name;
-					Ui.AnswerButton("OK");
 					((AboutBox)f).button_OK.PerformClick();
 				});
 				form.menuItem_Help_About.PerformClick();
