@@ -36,7 +36,7 @@ namespace CalendarVisualDesigner
 			// skip the set that follows.
 			if (m_ui.IsCanceled)
 			{
-				((PropertyGridEx)((Control)svc).Parent).IgnoreNextSetProperty(context.PropertyDescriptor.Name);
+				PropertyGridEx.FromEditorService(svc).IgnoreNextSetProperty(context.PropertyDescriptor.Name);
 			}
 			return new ColorEx(m_ui.Color);
 		}

@@ -40,13 +40,12 @@ namespace CalendarVisualDesigner
             m_ui.AfterDropDown();
 
             // EditValue must return a value even on cancel, so the grid is told to ignore the set
-            // that follows. This assumes the service is a Control hosted directly in a
-            // PropertyGridEx.
+            // that follows. This assumes the service is a Control hosted in a PropertyGridEx.
             if (m_ui.IsCanceled)
             {
                 // let who hold current property to escape set
                 // thus when cancel, no invalid set event
-                ((PropertyGridEx)((Control)svc).Parent).IgnoreNextSetProperty(context.PropertyDescriptor.Name);
+                PropertyGridEx.FromEditorService(svc).IgnoreNextSetProperty(context.PropertyDescriptor.Name);
             }
 
             // important

@@ -28,7 +28,7 @@ namespace CalendarVisualDesigner
             // Otherwise it would write the returned, unchanged value back.
             if (m_ui.IsCanceled)
             {//If value is unchanged and we don't throw an exception, the PropertyGridEx'll attempt to call setProperty() method
-                ((PropertyGridEx)((Control)WindowsFormsEditorService).Parent).IgnoreNextSetProperty(context.PropertyDescriptor.Name);
+                PropertyGridEx.FromEditorService(WindowsFormsEditorService).IgnoreNextSetProperty(context.PropertyDescriptor.Name);
             }
             return m_ui.Value;
         }

@@ -48,6 +48,18 @@ namespace CalendarVisualDesigner
 		}
 
 		/// <summary>
+		/// The grid that hosts a drop-down editor service; under Mono the service sits one
+		/// control deeper than in .NET.
+		/// </summary>
+		public static PropertyGridEx FromEditorService(System.Windows.Forms.Design.IWindowsFormsEditorService svc)
+		{
+			Control control = (Control)svc;
+			while (!(control is PropertyGridEx))
+				control = control.Parent;
+			return (PropertyGridEx)control;
+		}
+
+		/// <summary>
 		/// Every selected object is cast to PropObjectWrapper, so a selection holding any other
 		/// type throws here.
 		/// </summary>
