@@ -85,6 +85,25 @@ namespace CalendarVisualDesigner.Tests
 		}
 
 		[Fact]
+		public void LeftHandleStopsAtTheMinimumSizeAndKeepsTheRightEdge()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				DocumentView view = form.panel_DocumentView;
+				YearLabel year = (YearLabel)Document.ActiveDocument.Items[12];
+				SelectionManager.AddSelectedItem(year, true);
+				Rectangle rc = year.Rect;
+				Size min = year.GetMinSize(null);
+				int y = (int)((rc.Top + rc.Height / 2) * view.Zoom);
+				Items.Mouse(view, "OnMouseDown", (int)(rc.Left * view.Zoom), y);
+				Items.Mouse(view, "OnMouseMove", (int)(rc.Right * view.Zoom) + 50, y);
+				Items.Mouse(view, "OnMouseUp", 0, 0);
+				Assert.Equal(min.Width, year.Rect.Width);
+				Assert.Equal(rc.Right, year.Rect.Right);
+			}
+		}
+
+		[Fact]
 		public void AreaSelectionTakesTheItemsWhollyInside()
 		{
 			using (MainForm form = Ui.Start())
