@@ -55,13 +55,13 @@ namespace CalendarVisualDesigner
 			if (e.Panel == Panels[nLastPickedColorPanel_] && m_bColorPicked)
 			{
 				Rectangle rc = e.Bounds;
-				Rectangle rcSample = new Rectangle(rc.X + 2, rc.Y + 2, rc.Height * 2, rc.Height - 4);
+				Rectangle rcSample = new Rectangle(rc.X + 2, rc.Y + 2, rc.Height, rc.Height - 4);
 				SolidBrush brush = new SolidBrush(m_clrLastPicked);
 				e.Graphics.FillRectangle(brush, rcSample);
 				e.Graphics.DrawRectangle(SystemPens.ControlText, rcSample);
 				brush.Dispose();
 
-				string szText = string.Format("A:{0} R:{1} G:{2} B:{3}", m_clrLastPicked.A, m_clrLastPicked.R, m_clrLastPicked.G, m_clrLastPicked.B);
+				string szText = string.Format("ARGB {0}, {1}, {2}, {3}", m_clrLastPicked.A, m_clrLastPicked.R, m_clrLastPicked.G, m_clrLastPicked.B);
 				e.Graphics.DrawString(szText, Font, SystemBrushes.ControlText, rcSample.Right + 4, rc.Y + 2);
 			}
 			base.OnDrawItem(e);
