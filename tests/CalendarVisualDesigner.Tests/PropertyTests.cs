@@ -59,6 +59,11 @@ namespace CalendarVisualDesigner.Tests
 				Assert.Equal(Common.DirectionType.Vertical, Items.DoWDays(january).Direction);
 				MonthDoWDaysLadder ladder = Items.DoWDays(january);
 				Assert.True(ladder.GetCell(0).Rect.Bottom <= ladder.GetCell(1).Rect.Top);
+
+				Row(grid, "Month Name Direction").SetValue(grid, Common.DirectionType.Vertical);
+				Ui.Paint(form);
+				Assert.Equal(Common.DirectionType.Horizontal, january.Ladder.Direction);
+				Assert.True(january.Ladder.GetCell(0).Rect.Right <= january.Ladder.GetCell(1).Rect.Left);
 			}
 		}
 
