@@ -31,20 +31,20 @@ namespace CalendarVisualDesigner
 			{
 				System.Windows.Forms.Label label = new System.Windows.Forms.Label();
 				label.Text = szChannels_[i];
-				label.Location = new System.Drawing.Point(0, 28 + i * 32);
+				label.Location = new System.Drawing.Point(0, 28 + i * 45);
 				label.Size = new System.Drawing.Size(16, 20);
 				this.Controls.Add(label);
 
 				this.trackBars[i] = new System.Windows.Forms.TrackBar();
 				this.trackBars[i].Maximum = 255;
 				this.trackBars[i].TickFrequency = 32;
-				this.trackBars[i].Location = new System.Drawing.Point(16, 24 + i * 32);
-				this.trackBars[i].Size = new System.Drawing.Size(184, 32);
+				this.trackBars[i].Location = new System.Drawing.Point(16, 24 + i * 45);
+				this.trackBars[i].Size = new System.Drawing.Size(176, 45);
 				this.trackBars[i].ValueChanged += new System.EventHandler(this.trackBar_ValueChanged);
 				this.Controls.Add(this.trackBars[i]);
 			}
 			this.Name = "ColorExEditControl";
-			this.Size = new System.Drawing.Size(200, 156);
+			this.Size = new System.Drawing.Size(200, 204);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -123,8 +123,10 @@ namespace CalendarVisualDesigner
 
                 if (SemiTransparentBitmap != null)
                 {
-                    // Draw semitransparent bitmap
-                    ComprehensiveGraphics.DrawImage(SemiTransparentBitmap, rcClip.X / dZoom, rcClip.Y / dZoom);
+                    // Draw semitransparent bitmap; its size is given in page units, so the scale
+                    // brings it back to its own pixels.
+                    ComprehensiveGraphics.DrawImage(SemiTransparentBitmap, rcClip.X / dZoom, rcClip.Y / dZoom,
+                        rcClip.Width / dZoom, rcClip.Height / dZoom);
                 }
             }
             else

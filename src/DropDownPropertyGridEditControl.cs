@@ -15,6 +15,23 @@ namespace CalendarVisualDesigner
             m_bEscWasPressed = true;
         }
 
+        /// <summary>
+        /// Mono's property grid runs the drop-down in a message loop of its own, which passes no
+        /// message filter and does not close on Escape; hiding the drop-down's form ends it.
+        /// </summary>
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            if (m.Msg == 0x100 && m.WParam.ToInt32() == 27 && Parent is Form) //WM_KEYDOWN, ESC key
+            {
+                OnEscIsPressed();
+                Form form = (Form)Parent;
+                form.Controls.Remove(this);
+                form.Hide();
+                return true;
+            }
+            return base.ProcessKeyPreview(ref m);
+        }
+
         public bool IsCanceled
         {
             get

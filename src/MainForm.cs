@@ -836,9 +836,7 @@ namespace CalendarVisualDesigner
 			// 
 			// propertyGrid_Document
 			// 
-			this.propertyGrid_Document.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.propertyGrid_Document.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.propertyGrid_Document.HelpVisible = false;
 			this.propertyGrid_Document.LineColor = System.Drawing.SystemColors.ScrollBar;
 			this.propertyGrid_Document.Location = new System.Drawing.Point(0, 0);
@@ -860,9 +858,7 @@ namespace CalendarVisualDesigner
 			// 
 			// treeView_DocumentItems
 			// 
-			this.treeView_DocumentItems.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.treeView_DocumentItems.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.treeView_DocumentItems.IgnoreAfterSelect = false;
 			this.treeView_DocumentItems.ImageIndex = 0;
 			this.treeView_DocumentItems.Location = new System.Drawing.Point(0, 0);

@@ -48,6 +48,16 @@ namespace CalendarVisualDesigner
 		}
 
 		/// <summary>
+		/// The grid lays out its own parts, so only its bounds are scaled; Mono's grid would scale
+		/// its inner view as well, past the grid's right edge.
+		/// </summary>
+		protected override void ScaleCore(float dx, float dy)
+		{
+			SetBounds((int)System.Math.Round(Left * dx), (int)System.Math.Round(Top * dy),
+				(int)System.Math.Round(Width * dx), (int)System.Math.Round(Height * dy));
+		}
+
+		/// <summary>
 		/// The grid that hosts a drop-down editor service; under Mono the service sits one
 		/// control deeper than in .NET.
 		/// </summary>

@@ -79,6 +79,9 @@ namespace CalendarVisualDesigner.Tests
 				SelectionManager.AddSelectedItems(new SelectItem[] { nameJanuary, nameJune });
 				object[] selected = form.propertyGrid_SelectedItems.SelectedObjects;
 				Assert.Equal(2, selected.Length);
+				// The rows, their buttons and scroll bar lie inside the grid.
+				Control rows = Ui.Find<Control>(form.propertyGrid_SelectedItems, c => c is System.Windows.Forms.Design.IWindowsFormsEditorService);
+				Assert.True(form.propertyGrid_SelectedItems.PointToClient(rows.PointToScreen(new Point(rows.Width, 0))).X <= form.propertyGrid_SelectedItems.ClientSize.Width);
 				Assert.Equal("Month Name Label", Row(selected[0], "Name").GetValue(selected[0]));
 				Assert.NotNull(Row(selected[0], "Text Font"));
 
@@ -94,6 +97,69 @@ namespace CalendarVisualDesigner.Tests
 				Assert.Equal(before, nameJune.BorderColor.ColorValue);
 				border.SetValue(selected[0], new ColorEx(Color.Blue));
 				Assert.Equal(Color.Blue, nameJune.BorderColor.ColorValue);
+			}
+		}
+
+		static GridItem GridRow(GridItem item, string label)
+		{
+			foreach (GridItem child in item.GridItems)
+			{
+				if (child.Label == label)
+					return child;
+				GridItem found = GridRow(child, label);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Opens the colour drop-down of the Bkg Color row with its button, sets red to 0 on its
+		/// slider and then presses Escape there or closes it.
+		/// </summary>
+		static void EditBkgColor(MainForm form, bool escape)
+		{
+			PropertyGridEx grid = form.propertyGrid_Document;
+			GridItem root = grid.SelectedGridItem;
+			while (root.Parent != null)
+				root = root.Parent;
+			grid.SelectedGridItem = GridRow(root, "Bkg Color");
+			Application.DoEvents();
+			Button drop = Ui.Find<Button>(grid, b => b.Visible);
+			// The button is within sight: inside the tab page that holds the grid.
+			Assert.True(grid.Parent.PointToClient(drop.PointToScreen(new Point(drop.Width, 0))).X <= grid.Parent.ClientSize.Width);
+
+			bool alpha = true;
+			// Mono's drop-down runs a message loop of its own that fires no timers, so the
+			// drop-down is answered from another thread.
+			new System.Threading.Thread(delegate()
+			{
+				System.Threading.Thread.Sleep(500);
+				form.BeginInvoke((MethodInvoker)delegate
+				{
+					ColorExEditControl ui = Ui.Find<ColorExEditControl>(form.OwnedForms[0], c => c.Visible);
+					alpha = ui.trackBars[0].Enabled;
+					ui.trackBars[1].Value = 0;
+					if (escape)
+						Ui.Call(ui.trackBars[1], "WndProc", Message.Create(ui.trackBars[1].Handle, 0x100, (IntPtr)27, IntPtr.Zero));
+					// A click beside the drop-down closes it; after Escape it is closed already.
+					((System.Windows.Forms.Design.IWindowsFormsEditorService)Ui.Find<Control>(grid, c => c is System.Windows.Forms.Design.IWindowsFormsEditorService)).CloseDropDown();
+				});
+			}).Start();
+			drop.PerformClick();
+			Assert.False(alpha);
+		}
+
+		[Fact]
+		public void ColourDropDownSetsTheColourAndEscapeLeavesIt()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				Document doc = Document.ActiveDocument;
+				EditBkgColor(form, true);
+				Assert.Equal(Color.White.ToArgb(), doc.BackgroundColor.ColorValue.ToArgb());
+				EditBkgColor(form, false);
+				Assert.Equal(Color.Cyan.ToArgb(), doc.BackgroundColor.ColorValue.ToArgb());
 			}
 		}
 

@@ -42,7 +42,14 @@ namespace CalendarVisualDesigner.Tests
 				Document.ActiveDocument.IsGradientBackground = true;
 				using (Graphics g = form.panel_DocumentView.CreateGraphics())
 				using (Bitmap bmp = (Bitmap)Ui.Call(form.panel_DocumentView, "DrawPicture", g, new Rectangle(0, 0, 500, 500), 0.5f, false))
+				{
 					Assert.True(bmp.GetPixel(10, 498).GetBrightness() < 0.1f);
+
+					// The new label at 50, 50 - 150, 150 has its selection frame at 25 - 75.
+					form.menuItem_Designer_NewCustomItem.PerformClick();
+					using (Bitmap sel = (Bitmap)Ui.Call(form.panel_DocumentView, "DrawPicture", g, new Rectangle(0, 0, 500, 500), 0.5f, true))
+						Assert.NotEqual(bmp.GetPixel(75, 75), sel.GetPixel(75, 75));
+				}
 			}
 		}
 
