@@ -361,6 +361,23 @@ namespace CalendarVisualDesigner
         }
 
      
+        /// <summary>
+        /// Arrow keys nudge the selection, so they reach OnKeyDown instead of moving the focus;
+        /// under Mono the form would pass the focus on with them.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.Up:
+                case Keys.Down:
+                    return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             if (m_doc.OnKeyDown(e))

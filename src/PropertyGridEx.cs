@@ -35,6 +35,8 @@ namespace CalendarVisualDesigner
 			if (m_bNeedRefresh)
 			{
 				m_bNeedRefresh = false;
+				// Mono's grid reads the values again only when the grid itself is refreshed.
+				Refresh();
 				Control control = null;
 				for (;;)
 				{

@@ -85,6 +85,26 @@ namespace CalendarVisualDesigner.Tests
 		}
 
 		[Fact]
+		public void ItemGridFollowsANudgedItem()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				form.menuItem_Designer_NewCustomItem.PerformClick();
+				Ui.Paint(form);
+				GridItem bounds = form.propertyGrid_SelectedItems.SelectedGridItem;
+				Items.Key(form.panel_DocumentView, Keys.Down);
+				for (int i = 0; i < 5; i++)
+				{
+					System.Threading.Thread.Sleep(50);
+					Application.DoEvents();
+				}
+				// The grid has read its rows again.
+				Assert.NotSame(bounds, form.propertyGrid_SelectedItems.SelectedGridItem);
+				Assert.Equal(new Rectangle(50, 52, 100, 100), form.propertyGrid_SelectedItems.SelectedGridItem.Value);
+			}
+		}
+
+		[Fact]
 		public void LeftHandleStopsAtTheMinimumSizeAndKeepsTheRightEdge()
 		{
 			using (MainForm form = Ui.Start())

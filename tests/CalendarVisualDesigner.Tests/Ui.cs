@@ -124,9 +124,14 @@ namespace CalendarVisualDesigner.Tests
 			Ui.Call(view, method, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0));
 		}
 
+		/// <summary>
+		/// Sends a key as the message loop does: the window may take it first, as a dialog key.
+		/// </summary>
 		public static void Key(DocumentView view, System.Windows.Forms.Keys key)
 		{
-			Ui.Call(view, "OnKeyDown", new System.Windows.Forms.KeyEventArgs(key));
+			System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(view.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+			if (!view.PreProcessMessage(ref m))
+				Ui.Call(view, "WndProc", m);
 		}
 
 		/// <summary>
