@@ -99,6 +99,7 @@ namespace CalendarVisualDesigner
 			this.listBox_ChildrenItems.Name = "listBox_ChildrenItems";
 			this.listBox_ChildrenItems.Size = new System.Drawing.Size(248, 43);
 			this.listBox_ChildrenItems.TabIndex = 1;
+			this.listBox_ChildrenItems.Click += new System.EventHandler(this.listBox_ChildrenItems_Click);
 			this.listBox_ChildrenItems.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listBox_ChildrenItems_KeyDown);
 			// 
 			// ChildSelectionForm

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -184,11 +185,13 @@ namespace CalendarVisualDesigner.Tests
 				Ui.Answer(delegate(Form f)
 				{
 					ListBox list = Ui.Find<ListBox>(f, l => true);
-					list.SelectedIndex = 0;
-					Ui.Call(list, "OnKeyDown", new KeyEventArgs(Keys.Return));
+					list.SelectedIndex = 1;
+					Ui.Call(list, "OnClick", EventArgs.Empty);
+					if (f.Visible)
+						f.Close();
 				});
 				form.menuItem_Select_Child.PerformClick();
-				Assert.True(month.Ladder.IsSelected || month.BackgroundLabel.IsSelected);
+				Assert.True(month.BackgroundLabel.IsSelected);
 			}
 		}
 
