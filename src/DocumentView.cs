@@ -156,6 +156,11 @@ namespace CalendarVisualDesigner
             // A zero-sized clip would make the Bitmap constructor throw.
             if (e.ClipRectangle.Width > 0 && e.ClipRectangle.Height > 0)
             {
+                // Mono repaints the whole bounding rectangle of an invalidated region, so all that
+                // lies in it is drawn again.
+                Rectangle rcClip = e.ClipRectangle;
+                Common.UnZoomTransform(ref rcClip, Zoom);
+                ChangedRegion.AddRect(rcClip);
                 Bitmap TemporaryBitmap = DrawPicture(e.Graphics, e.ClipRectangle, Zoom, true);
                 if (TemporaryBitmap != null)
                 {

@@ -20,6 +20,7 @@ namespace CalendarVisualDesigner.Tests
 					form.menuItem_File_SaveImage.PerformClick();
 					using (Image img = Image.FromFile(path))
 						Assert.Equal(page, img.Size);
+					File.Delete(path);
 				}
 
 				string low = Ui.TempFile(".jpg");
@@ -27,12 +28,15 @@ namespace CalendarVisualDesigner.Tests
 				Options.JpegQuality = 5;
 				Ui.AnswerFile(low);
 				form.menuItem_File_SaveImage.PerformClick();
+				using (Image img = Image.FromFile(low))
+					Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, img.RawFormat);
+				long lowLength = new FileInfo(low).Length;
+				File.Delete(low);
 				Options.JpegQuality = 100;
 				Ui.AnswerFile(high);
 				form.menuItem_File_SaveImage.PerformClick();
-				Assert.True(new FileInfo(low).Length < new FileInfo(high).Length);
-				using (Image img = Image.FromFile(low))
-					Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, img.RawFormat);
+				Assert.True(lowLength < new FileInfo(high).Length);
+				File.Delete(high);
 			}
 		}
 

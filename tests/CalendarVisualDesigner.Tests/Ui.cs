@@ -95,9 +95,15 @@ namespace CalendarVisualDesigner.Tests
 			return t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly).Invoke(target, args);
 		}
 
+		/// <summary>
+		/// A path in a new folder of its own: Mono's file dialog opens in the last folder and
+		/// deadlocks now and then when it is closed while it still draws thumbnails of images there.
+		/// </summary>
 		public static string TempFile(string ext)
 		{
-			return Path.Combine(Path.GetTempPath(), "cvd_" + Guid.NewGuid().ToString("N") + ext);
+			string dir = Path.Combine(Path.GetTempPath(), "cvd_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return Path.Combine(dir, "test" + ext);
 		}
 	}
 }

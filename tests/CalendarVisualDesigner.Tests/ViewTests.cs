@@ -54,6 +54,28 @@ namespace CalendarVisualDesigner.Tests
 		}
 
 		[Fact]
+		public void APaintDrawsAllItemsInItsRectangle()
+		{
+			using (MainForm form = Ui.Start())
+			using (Bitmap bmp = new Bitmap(form.panel_DocumentView.Width, form.panel_DocumentView.Height))
+			using (Graphics g = Graphics.FromImage(bmp))
+			{
+				// Only March has changed, but the paint covers January too, as Mono's does.
+				g.Clear(Color.White);
+				Rectangle january = Items.Month(Month.MonthInYearType.January).Rect;
+				form.panel_DocumentView.ChangedRegion.Reset();
+				form.panel_DocumentView.ChangedRegion.AddRect(Items.Month(Month.MonthInYearType.March).Rect);
+				Ui.Call(form.panel_DocumentView, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, bmp.Width, bmp.Height / 2)));
+				Point pt = Items.Centre(january, form.panel_DocumentView.Zoom);
+				bool drawn = false;
+				for (int x = pt.X - 30; x < pt.X + 30; x++)
+					for (int y = pt.Y - 10; y < pt.Y + 10; y++)
+						drawn |= bmp.GetPixel(x, y).GetBrightness() < 0.5f;
+				Assert.True(drawn);
+			}
+		}
+
+		[Fact]
 		public void DesignerMarksToggleTheOutlines()
 		{
 			using (MainForm form = Ui.Start())
