@@ -1632,9 +1632,9 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		private void menuItem_File_Exit_Click(object sender, System.EventArgs e)
 		{
-			// Application.Exit still raises the form's closing event, so the check in OnClosing
-			// also covers the Exit menu.
-			Application.Exit();
+			// Closing the main window ends the program through OnClosing, so the check there
+			// also covers the Exit menu, and through OnClosed, which saves the options.
+			Close();
 		}
 
 		/// <summary>

@@ -83,10 +83,9 @@ namespace CalendarVisualDesigner.Tests
 				form.menuItem_File_New.PerformClick();
 				Assert.Same(doc, Document.ActiveDocument);
 
-				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
 				Ui.AnswerButton("Cancel");
-				Ui.Call(form, "OnClosing", e);
-				Assert.True(e.Cancel);
+				form.menuItem_File_Exit.PerformClick();
+				Assert.False(form.IsDisposed);
 
 				Ui.AnswerButton("No");
 				form.menuItem_File_New.PerformClick();

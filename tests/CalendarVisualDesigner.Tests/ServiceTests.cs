@@ -8,17 +8,23 @@ namespace CalendarVisualDesigner.Tests
 		[Fact]
 		public void OptionsKeepTheJpegQualityForTheNextRun()
 		{
+			Options.SaveOptions(new Options());
 			using (MainForm form = Ui.Start())
 			{
 				Ui.Answer(delegate(Form f)
 				{
-					((OptionsForm)f).numericUpDownJpegQuality_.Value = 42;
+					((OptionsForm)f).numericUpDownJpegQuality_.Value = 37;
 					((OptionsForm)f).button_OK.PerformClick();
 				});
 				form.menuItem_Service_Options.PerformClick();
-				Assert.Equal(42, Options.JpegQuality);
-				Options.Save();
-				Assert.Equal(42, Options.LoadOptions().JpegQuality_);
+				Assert.Equal(37, Options.JpegQuality);
+
+				// A changed calendar makes File->Exit ask first; No lets the window close.
+				Document.ActiveDocument.IsChanged = true;
+				Ui.AnswerButton("No");
+				form.menuItem_File_Exit.PerformClick();
+				Assert.True(form.IsDisposed);
+				Assert.Equal(37, Options.LoadOptions().JpegQuality_);
 			}
 		}
 
