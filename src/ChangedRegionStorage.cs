@@ -35,9 +35,11 @@ public class ChangedRegionStorage
 	public bool IntersectWith(Rectangle rc, Graphics g)
 	{
 		//Проверить, пересекается ли зона обновления с переданным прямоугольником
-		Region rgn = m_ChangedRegion.Clone();
-		rgn.Intersect(rc);
-		return (!rgn.IsEmpty(g));
+		using (Region rgn = m_ChangedRegion.Clone())
+		{
+			rgn.Intersect(rc);
+			return (!rgn.IsEmpty(g));
+		}
 	}
 
 	public void Intersect(Rectangle rc, Graphics g)

@@ -189,8 +189,10 @@ namespace CalendarVisualDesigner
                 SizeF sz = g.MeasureString(strMonthName, m_MonthNameLabelFont.FontValue);
                 m_MonthNameMaxSize.Width = Math.Max(m_MonthNameMaxSize.Width, sz.Width);
                 m_MonthNameMaxSize.Height = Math.Max(m_MonthNameMaxSize.Height, sz.Height);
-                m_bNeedRecalcMonthNameMaxSize = false;
             }
+            // The flag is cleared only after all twelve names have been measured, so the cache
+            // never holds a partial maximum.
+            m_bNeedRecalcMonthNameMaxSize = false;
 
             return m_MonthNameMaxSize;
         }

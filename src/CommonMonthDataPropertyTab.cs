@@ -20,7 +20,8 @@ namespace CalendarVisualDesigner
         {
             get
             {
-                return new System.Drawing.Bitmap("D:\\My Documents\\My Pictures\\Untitled-2 copy.gif");
+                // The tab's picture is the month item's picture, shipped with the program.
+                return new System.Drawing.Bitmap(typeof(CommonMonthDataPropertyTab), "resources.docItemImage_Month.gif");
             }
         }
 

@@ -1347,6 +1347,8 @@ namespace CalendarVisualDesigner
 				rgn.Complement(tmpRgn);
 				View.ZoomTransform(rgn);
 				View.Invalidate(rgn);
+				tmpRgn.Dispose();
+				rgn.Dispose();
 			}
 		}
 		public void StopAreaSelection()

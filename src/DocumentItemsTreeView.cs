@@ -207,6 +207,8 @@ namespace CalendarVisualDesigner
 				// would not fire.
 				SelectProcess(si);
 			}//if(mousedNode != null)
+
+			base.OnClick(e);
 		}//protected override void OnClick(EventArgs e)
 
 		/// <summary>

@@ -258,6 +258,7 @@ namespace CalendarVisualDesigner
             ZoomTransform(ZoomedInvalidateRegion);
 
             base.Invalidate(ZoomedInvalidateRegion);
+            ZoomedInvalidateRegion.Dispose();
         }
 
 
@@ -412,7 +413,10 @@ namespace CalendarVisualDesigner
             Bitmap pickedBitmap = DrawPicture(gr, rcClip, 1, false);
             Color clrRes = Color.Transparent;
             if(pickedBitmap != null)
+            {
                 clrRes = pickedBitmap.GetPixel(0, 0);
+                pickedBitmap.Dispose();
+            }
             gr.Dispose();
 
             return clrRes;
@@ -517,6 +521,7 @@ namespace CalendarVisualDesigner
                  finally
                  {
                      ptrImg.Dispose();
+                     gr.Dispose();
                      Cursor.Current = Cursors.Default;
 
                  }

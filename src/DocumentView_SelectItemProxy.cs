@@ -22,10 +22,12 @@ namespace CalendarVisualDesigner
 			// detach document
 			if (m_docSelItemProxy != null)
 			{
-				// Unhooks the previous document before it is replaced, so its size resets no
-				// longer reach this panel.
+				// Unhooks the previous document before it is replaced, so its size resets and its
+				// view's zoom changes no longer reach this panel.
 				m_docSelItemProxy.Document.ResetViewSize -= 
 					new Document.ResetViewSizeEventHandler(OnResetViewSize);
+				m_docSelItemProxy.Document.View.NewZoom -= 
+					new DocumentView.NewZoomEventHandler(OnNewZoom);
 			}
 
 			// attach the document
@@ -76,7 +78,9 @@ namespace CalendarVisualDesigner
 			// fill all with control color
 			System.Drawing.SolidBrush brControl = 
 				new System.Drawing.SolidBrush(SystemColors.Control);
-			e.Graphics.FillRegion(brControl, GetVisibleRegion());
+			Region rgnVisible = GetVisibleRegion();
+			e.Graphics.FillRegion(brControl, rgnVisible);
+			rgnVisible.Dispose();
 			brControl.Dispose();
 			
 			// The same Graphics is passed as both plain and zoomed, because this view's zoom is

@@ -152,6 +152,7 @@ namespace CalendarVisualDesigner
 
 			public IEnumerator GetEnumerator()
 			{
+				Reset();
 				return this;
 			}
 

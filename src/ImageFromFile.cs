@@ -69,7 +69,10 @@ namespace CalendarVisualDesigner
 
                         Cursor.Current = Cursors.WaitCursor;
                         // The stored path is the resolved one, so FilePath reads back rooted even
-                        // when a relative path was assigned.
+                        // when a relative path was assigned. The bitmap loaded before is released
+                        // with its file.
+                        if (m_img != null)
+                            m_img.Dispose();
                         m_img = new Bitmap(m_szFilePath);
                         Cursor.Current = Cursors.Default;
                         m_bErrorLoadBitmap = false;

@@ -49,6 +49,7 @@ namespace CalendarVisualDesigner
 			m_ErrorLoadImagePen.Alignment=PenAlignment.Inset;
 			m_ErrorLoadImagePen.StartCap=LineCap.Triangle;
 			m_ErrorLoadImagePen.EndCap=LineCap.Triangle;
+			m_imgBackgroundImage.Changed+=new ImageFromFile.ChangedEventHandler(this.OnBackgroundImageChanged);
 		}
 
 		//********
@@ -393,8 +394,9 @@ namespace CalendarVisualDesigner
 			g.FillRectangle(brush,rect);
 
 
-			// A bitmap that failed to load is shown with the error marker instead of the image.
-			if(!m_imgBackgroundImage.IsErrorLoadBitmap)
+			// A bitmap that failed to load is shown with the error marker instead of the image;
+			// with no image object nothing is drawn.
+			if(m_imgBackgroundImage!=null && !m_imgBackgroundImage.IsErrorLoadBitmap)
 			{
 
 				if(m_imgBackgroundImageCash!=null)
@@ -438,7 +440,7 @@ namespace CalendarVisualDesigner
 					}
 				}
 			}
-			else
+			else if(m_imgBackgroundImage!=null)
 			{
 				Common.DrawErrorLoadImage(g,rect);
 			}

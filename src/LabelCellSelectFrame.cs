@@ -165,6 +165,7 @@ namespace CalendarVisualDesigner
 
 			public IEnumerator GetEnumerator()
 			{
+				Reset();
 				return this;
 			}
 			public object Current

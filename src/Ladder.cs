@@ -229,7 +229,7 @@ namespace CalendarVisualDesigner
 					{
 						fieldsResult.Left = fields.Left;
 					}
-					else if (i == GetCellsCount() - 1)
+					if (i == GetCellsCount() - 1)
 					{
 						fieldsResult.Right = fields.Right;
 					}
@@ -242,7 +242,7 @@ namespace CalendarVisualDesigner
 					{
 						fieldsResult.Top = fields.Top;
 					}
-					else if (i == GetCellsCount() - 1)
+					if (i == GetCellsCount() - 1)
 					{
 						fieldsResult.Bottom = fields.Bottom;
 					}

@@ -151,7 +151,7 @@ namespace CalendarVisualDesigner
 		#endregion
 		/// <summary>
 		/// A single object serves as both enumerable and enumerator, so all enumerations share one
-		/// position.
+		/// position, set back to the start by GetEnumerator.
 		/// </summary>
 		public class SelectLinesEnumerator:IEnumerable,IEnumerator
 		{
@@ -160,8 +160,12 @@ namespace CalendarVisualDesigner
 			{
 				m_Ladder = _ladder;
 			}
+			/// <summary>
+			/// Each enumeration starts from the first rung, also after one that was left early.
+			/// </summary>
 			public IEnumerator GetEnumerator() 
 			{
+				Reset();
 				return this;
 			}
 			private int m_nCurrentRug = -1;

@@ -1949,6 +1949,7 @@ namespace CalendarVisualDesigner
 			OptionsForm	optionsForm = new OptionsForm();
 			// The options dialog is modal and owned by this window.
 			optionsForm.ShowDialog(this);
+			optionsForm.Dispose();
 		}
 
 		/// <summary>
@@ -1959,6 +1960,7 @@ namespace CalendarVisualDesigner
 		{
 			AboutBox	about = new AboutBox();
 			about.ShowDialog();
+			about.Dispose();
 		}
 
 		/// <summary>
@@ -1971,6 +1973,9 @@ namespace CalendarVisualDesigner
 			menuItem_View_Zoom_50.Checked = (panel_DocumentView.Zoom == Convert.ToSingle(0.5));
 			menuItem_View_Zoom_25.Checked = (panel_DocumentView.Zoom == Convert.ToSingle(0.25));
 			menuItem_View_Zoom_10.Checked = (panel_DocumentView.Zoom == Convert.ToSingle(0.1));
+			// View->Zoom holds copies of these entries, made by MergeMenu, so they take the same checks.
+			for (int i = 0; i < contextMenu_Zoom.MenuItems.Count; i++)
+				MenuItem_View_Zoom.MenuItems[i].Checked = contextMenu_Zoom.MenuItems[i].Checked;
 
 			// View->DesignerMarks
 			menuItem_View_DesignerMarks.Checked = panel_DocumentView.ShowMarkers;

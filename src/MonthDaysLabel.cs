@@ -139,6 +139,8 @@ namespace CalendarVisualDesigner
 					}
 				}
 				g.DrawImage(bmp, rc, 0, 0, fRc.Width, fRc.Height, GraphicsUnit.Pixel);
+				g1.Dispose();
+				bmp.Dispose();
 			}
 			//-------------
 			//рисуем дни месяца

@@ -104,6 +104,8 @@ namespace CalendarVisualDesigner
 
                     g.DrawImage(bmpDest, rect, 0f, 0f, dest.Width, dest.Height, GraphicsUnit.Pixel);
                 }
+                dest_g.Dispose();
+                bmpDest.Dispose();
 
             }
 

@@ -70,6 +70,8 @@ namespace CalendarVisualDesigner
 
 			IEnumerator<SelectFrame.Line> IEnumerable<SelectFrame.Line>.GetEnumerator()
 			{
+				// Each enumeration starts from the first line, also after one that was left early.
+				Reset();
 				return (IEnumerator<SelectFrame.Line>)this;
 			}
 
@@ -79,6 +81,7 @@ namespace CalendarVisualDesigner
 
 			IEnumerator IEnumerable.GetEnumerator()
 			{
+				Reset();
 				return (IEnumerator)this;
 			}
 

@@ -20,6 +20,18 @@ namespace CalendarVisualDesigner
 			m_Timer.Elapsed += new ElapsedEventHandler(TimerRefresh);
 		}
 
+		/// <summary>
+		/// The timer stops with the grid, so it no longer ticks for a closed window.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				m_Timer.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+
 		bool m_bNeedRefresh = false;
 		public void SetNeedRefresh()
 		{

@@ -30,6 +30,7 @@ namespace CalendarVisualDesigner
 
             public IEnumerator GetEnumerator()
             {
+                Reset();
                 return this;
             }
 
@@ -293,6 +294,7 @@ namespace CalendarVisualDesigner
 
             System.Collections.IEnumerator IEnumerable.GetEnumerator()
             {
+                Reset();
                 return this;
             }
 
@@ -302,6 +304,7 @@ namespace CalendarVisualDesigner
 
             IEnumerator<Line> IEnumerable<Line>.GetEnumerator()
             {
+                Reset();
                 return this;
             }
 

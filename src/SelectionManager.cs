@@ -108,13 +108,14 @@ namespace CalendarVisualDesigner
         public static void AddSelectedItems(SelectItem[] items)
         {
             // Without Ctrl held, a group selection replaces the current one; with Ctrl it extends
-            // it. Items already selected are added again, so duplicates are possible here.
+            // it. Items already selected stay listed once.
             if ((Control.ModifierKeys & Keys.Control) == 0)
                 Clear();
             
             foreach (SelectItem item in items)
             {
-                SelectionManager.Add(item);
+                if (!SelectionManager.Contains(item, false))
+                    SelectionManager.Add(item);
             }
 
 

@@ -132,6 +132,7 @@ namespace CalendarVisualDesigner
 				// into it.
 				bmp_buff.Dispose();//free resources
 
+				sf.Dispose();
 				b.Dispose();
 			}//if(Text != null)
 		}//protected override void InnerDraw(Graphics g)

@@ -92,6 +92,7 @@ namespace CalendarVisualDesigner.Tests
 			{
 				form.menuItem_Designer_NewCustomItem.PerformClick();
 				Ui.Paint(form);
+				CustomLabel custom = (CustomLabel)Document.ActiveDocument.Items[13];
 				GridItem bounds = form.propertyGrid_SelectedItems.SelectedGridItem;
 				Items.Key(form.panel_DocumentView, Keys.Down);
 				for (int i = 0; i < 5; i++)
@@ -101,7 +102,9 @@ namespace CalendarVisualDesigner.Tests
 				}
 				// The grid has read its rows again.
 				Assert.NotSame(bounds, form.propertyGrid_SelectedItems.SelectedGridItem);
-				Assert.Equal(new Rectangle(50, 52, 100, 100), form.propertyGrid_SelectedItems.SelectedGridItem.Value);
+				// The label may grow to its text's width, which depends on the fonts at hand.
+				Assert.Equal(52, custom.Rect.Y);
+				Assert.Equal(custom.Rect, form.propertyGrid_SelectedItems.SelectedGridItem.Value);
 			}
 		}
 
@@ -139,7 +142,54 @@ namespace CalendarVisualDesigner.Tests
 				Items.Mouse(view, "OnMouseUp", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
 				Assert.True(january.IsSelected);
 				Assert.False(Items.Month(Month.MonthInYearType.Fabruary).IsSelected);
-				Assert.True(SelectionManager.SelectedItemsCount > 1);
+				int count = SelectionManager.SelectedItemsCount;
+				Assert.True(count > 1);
+
+				// With Ctrl the area adds to the selection; what was selected is listed once.
+				Ui.HoldCtrl(true);
+				try
+				{
+					Items.Mouse(view, "OnMouseDown", (int)(rc.Left * view.Zoom) - 2, (int)(rc.Top * view.Zoom) - 2);
+					Items.Mouse(view, "OnMouseMove", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
+					Items.Mouse(view, "OnMouseUp", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
+				}
+				finally
+				{
+					Ui.HoldCtrl(false);
+				}
+				Assert.Equal(count, SelectionManager.SelectedItemsCount);
+			}
+		}
+
+		static int Count(System.Collections.IEnumerable lines)
+		{
+			int n = 0;
+			foreach (object line in lines)
+				n++;
+			return n;
+		}
+
+		[Fact]
+		public void SelectionFrameLinesStartOverAfterALoopLeftEarly()
+		{
+			using (MainForm form = Ui.Start())
+			{
+				System.Collections.Generic.List<SelectItem> items = new System.Collections.Generic.List<SelectItem>();
+				items.Add(Items.Month(Month.MonthInYearType.January));
+				items.Add((SelectItem)Document.ActiveDocument.Items[12]);
+				for (int i = 0; i < items.Count; i++)
+					if (items[i] is IParent)
+						foreach (IChild child in ((IParent)items[i]).Children)
+							items.Add((SelectItem)child);
+				// A loop that stops at the first line, as a hit test may, leaves the next loop whole.
+				foreach (SelectItem item in items)
+				{
+					SelectFrame frame = (SelectFrame)Ui.Call(item, "GetSelectFrame");
+					int all = Count(frame.GetSelectLines());
+					foreach (object line in frame.GetSelectLines())
+						break;
+					Assert.Equal(all, Count(frame.GetSelectLines()));
+				}
 			}
 		}
 

@@ -42,6 +42,7 @@ namespace CalendarVisualDesigner.Tests
 				Row(grid, "Bkg Color").SetValue(grid, conv.ConvertFrom("Red"));
 				Assert.Equal(Color.Red.ToArgb(), doc.BackgroundColor.ColorValue.ToArgb());
 				Assert.Equal("no holidays", Row(grid, "Public Holidays").Converter.ConvertTo(doc.PublicHolidays, typeof(string)));
+				Assert.NotNull(new CommonMonthDataPropertyTab().Bitmap);
 			}
 		}
 
@@ -97,6 +98,11 @@ namespace CalendarVisualDesigner.Tests
 				Assert.Equal(before, nameJune.BorderColor.ColorValue);
 				border.SetValue(selected[0], new ColorEx(Color.Blue));
 				Assert.Equal(Color.Blue, nameJune.BorderColor.ColorValue);
+
+				// A label without a background image is drawn without one.
+				Row(selected[0], "Bkg Image").SetValue(selected[0], null);
+				Ui.Paint(form);
+				Assert.Null(nameJanuary.BackgroundImage);
 			}
 		}
 

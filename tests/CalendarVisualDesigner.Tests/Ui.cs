@@ -26,12 +26,19 @@ namespace CalendarVisualDesigner.Tests
 
 		/// <summary>
 		/// Repaints the page, as the window does after every edit; minimum sizes are measured
-		/// while drawing.
+		/// while drawing. The window hands a failed paint to Application.ThreadException; here it
+		/// fails the test.
 		/// </summary>
 		public static void Paint(MainForm form)
 		{
+			Exception failed = null;
+			System.Threading.ThreadExceptionEventHandler seen = delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { failed = e.Exception; };
+			Application.ThreadException += seen;
 			form.panel_DocumentView.Invalidate();
 			form.panel_DocumentView.Update();
+			Application.ThreadException -= seen;
+			if (failed != null)
+				throw new InvalidOperationException("The page could not be drawn", failed);
 		}
 
 		/// <summary>
@@ -85,6 +92,18 @@ namespace CalendarVisualDesigner.Tests
 					return found;
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Holds or releases Ctrl in the keyboard state that Mono's X11 driver gives
+		/// Control.ModifierKeys.
+		/// </summary>
+		public static void HoldCtrl(bool hold)
+		{
+			Type x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+			object keyboard = x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+			state[(int)Keys.ControlKey] = (byte)(hold ? 0x80 : 0);
 		}
 
 		public static object Call(object target, string method, params object[] args)
