@@ -127,6 +127,16 @@ namespace CalendarVisualDesigner.Tests
 			}
 		}
 
+		/// <summary>
+		/// Drags an area two pixels wider than the rectangle on each side.
+		/// </summary>
+		static void DragAround(DocumentView view, Rectangle rc)
+		{
+			Items.Mouse(view, "OnMouseDown", (int)(rc.Left * view.Zoom) - 2, (int)(rc.Top * view.Zoom) - 2);
+			Items.Mouse(view, "OnMouseMove", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
+			Items.Mouse(view, "OnMouseUp", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
+		}
+
 		[Fact]
 		public void AreaSelectionTakesTheItemsWhollyInside()
 		{
@@ -137,9 +147,7 @@ namespace CalendarVisualDesigner.Tests
 				Rectangle rc = january.Rect;
 				form.menuItem_Designer_SelectArea.PerformClick();
 				Assert.True(form.toolBarButton_Designer_SelectArea.Pushed);
-				Items.Mouse(view, "OnMouseDown", (int)(rc.Left * view.Zoom) - 2, (int)(rc.Top * view.Zoom) - 2);
-				Items.Mouse(view, "OnMouseMove", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
-				Items.Mouse(view, "OnMouseUp", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
+				DragAround(view, rc);
 				Assert.True(january.IsSelected);
 				Assert.False(Items.Month(Month.MonthInYearType.Fabruary).IsSelected);
 				int count = SelectionManager.SelectedItemsCount;
@@ -149,9 +157,7 @@ namespace CalendarVisualDesigner.Tests
 				Ui.HoldCtrl(true);
 				try
 				{
-					Items.Mouse(view, "OnMouseDown", (int)(rc.Left * view.Zoom) - 2, (int)(rc.Top * view.Zoom) - 2);
-					Items.Mouse(view, "OnMouseMove", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
-					Items.Mouse(view, "OnMouseUp", (int)(rc.Right * view.Zoom) + 2, (int)(rc.Bottom * view.Zoom) + 2);
+					DragAround(view, rc);
 				}
 				finally
 				{
