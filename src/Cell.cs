@@ -109,7 +109,7 @@ namespace CalendarVisualDesigner
 		/// <summary>
 		/// Getting minimal fields
 		/// </summary>
-		/// <returns>WMinus</returns>
+		/// <returns>Minimal fields</returns>
 		public abstract Common.Fields GetMinFields();
 
 		/// <summary>

@@ -352,7 +352,7 @@ namespace CalendarVisualDesigner
 			IgnoreAfterSelect = true;
 
 			//remember selected
-			TreeNode selectedNas = SelectedNode;
+			TreeNode selectedNode = SelectedNode;
 
 			//search for node for only RootItems
 			SelectItemTreeNode node = FindNode(item, true);
@@ -362,7 +362,7 @@ namespace CalendarVisualDesigner
 			Nodes.Insert(Nodes.Count - nPos, node);//insert at the end
 
 			//restore selected
-			SelectedNode = selectedNas;
+			SelectedNode = selectedNode;
 
 			IgnoreAfterSelect = false;
 		}//public void OnLayerPositionIsChanged(SelectItem item, int nPos)

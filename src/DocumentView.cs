@@ -616,7 +616,7 @@ namespace CalendarVisualDesigner
         private static Cursor m_MovingStatusCursor;
         private static Cursor m_PickColorStatusCursor;
 
-        private Color m_clrLastTest;
+        private Color m_clrLastPicked;
         private bool m_bPickedColorExist = false;
 
         /// <summary>
@@ -626,15 +626,15 @@ namespace CalendarVisualDesigner
         {
             get
             {
-                return m_clrLastTest;
+                return m_clrLastPicked;
             }
             set
             {
-                m_clrLastTest = value;
+                m_clrLastPicked = value;
                 m_bPickedColorExist = true;
                 if (NewPickedColor != null)
                 {
-                    NewPickedColor(m_clrLastTest);
+                    NewPickedColor(m_clrLastPicked);
                 }
             }
         }

@@ -6,7 +6,7 @@ namespace CalendarVisualDesigner
 	using static CalendarVisualDesigner.Common;
 
 	/// <summary>
-	/// Summary description for DocumentView_SelectFrame.
+	/// Summary description for Document_SelectFrame.
 	/// </summary>
 	public class Document_SelectFrame : SelectFrame
 	{

@@ -148,7 +148,7 @@ namespace CalendarVisualDesigner
 		#region Measures Region
 
 
-		private ResetMeasuresEventHandler ae;
+		private ResetMeasuresEventHandler evResetMeasures;
 		public virtual Rectangle GetChildItemRect(Object childItem)
 		{
 			return Rect;
@@ -164,8 +164,8 @@ namespace CalendarVisualDesigner
 		public void DoResetMinSize()
 		{
 			m_bNeedRecalculateMeasures = true;
-			if (ae !=null)
-				ae();
+			if (evResetMeasures !=null)
+				evResetMeasures();
 		}
 		[Browsable(false)]
 		public bool NeedRecalculateMeasures
@@ -234,8 +234,8 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		public event ResetMeasuresEventHandler ResetMeasures
 		{
-			add{lock(this){ae+=value;}}
-			remove{lock(this){ae-=value;}}
+			add{lock(this){evResetMeasures+=value;}}
+			remove{lock(this){evResetMeasures-=value;}}
 		}
 		#endregion
 	}

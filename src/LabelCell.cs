@@ -381,7 +381,7 @@ namespace CalendarVisualDesigner
 		/// <summary>
 		/// Receives minimal fields
 		/// </summary>
-		/// <returns>WMinus</returns>
+		/// <returns>Minimal fields</returns>
 		public override Common.Fields GetMinFields()
 		{
 			return GetFields();

@@ -108,7 +108,7 @@ namespace CalendarVisualDesigner
 		}
 		public override void OnHandlerMove(int nHandler, Size sizeMove, bool bMouse)
 		{
-			LabelCell ell = (LabelCell)m_Item;
+			LabelCell lbl = (LabelCell)m_Item;
             Common.Fields fld;
 
 			// Mouse moves carry the total offset since capture, so they start from the captured
@@ -116,21 +116,21 @@ namespace CalendarVisualDesigner
 			if (bMouse)
 				fld = m_initHandledFields;
 			else
-				fld = ell.Fields;
+				fld = lbl.Fields;
  
 			if (nHandler == 0 || nHandler == 2)
 			{
 				if (nHandler == 0)
-                    ell.SetFields(Common.SideType.Left, fld.Left + sizeMove.Width, false);
+                    lbl.SetFields(Common.SideType.Left, fld.Left + sizeMove.Width, false);
 				else if (nHandler == 2)
-					ell.SetFields(Common.SideType.Right, fld.Right - sizeMove.Width, false);
+					lbl.SetFields(Common.SideType.Right, fld.Right - sizeMove.Width, false);
 			}
 			else if (nHandler == 1 || nHandler == 3)
 			{
 				if (nHandler == 1)
-					ell.SetFields(Common.SideType.Top, fld.Top + sizeMove.Height, false);
+					lbl.SetFields(Common.SideType.Top, fld.Top + sizeMove.Height, false);
 				else if (nHandler == 3)
-					ell.SetFields(Common.SideType.Bottom, fld.Bottom - sizeMove.Height, false);
+					lbl.SetFields(Common.SideType.Bottom, fld.Bottom - sizeMove.Height, false);
 			}
 
 			m_Item.DoSelectItemPropertyChanged();
@@ -138,8 +138,8 @@ namespace CalendarVisualDesigner
 
 		public override void OnHandlerCancel(int nHandler)
 		{
-			LabelCell ell = (LabelCell)m_Item;
-			ell.Fields = m_initHandledFields;
+			LabelCell lbl = (LabelCell)m_Item;
+			lbl.Fields = m_initHandledFields;
 			m_Item.DoSelectItemPropertyChanged();
 		}
 

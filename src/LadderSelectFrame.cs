@@ -168,7 +168,7 @@ namespace CalendarVisualDesigner
 				Reset();
 				return this;
 			}
-			private int m_nCurrentRug = -1;
+			private int m_nCurrentRung = -1;
 			/// <summary>
 			/// Read this only after MoveNext has returned true.
 			/// </summary>
@@ -181,14 +181,14 @@ namespace CalendarVisualDesigner
 					selectline.Resizer = true;
 					if (m_Ladder.Direction == DirectionType.Horizontal)
 					{
-						selectline.Begin.X = rcSize.Left + m_Ladder.GetRungPos(m_nCurrentRug);
+						selectline.Begin.X = rcSize.Left + m_Ladder.GetRungPos(m_nCurrentRung);
 						selectline.End.X = selectline.Begin.X;
 						selectline.Begin.Y = rcSize.Top;
 						selectline.End.Y = rcSize.Bottom;
 					}
 					else
 					{
-						selectline.Begin.Y = rcSize.Top + m_Ladder.GetRungPos(m_nCurrentRug);
+						selectline.Begin.Y = rcSize.Top + m_Ladder.GetRungPos(m_nCurrentRung);
 						selectline.End.Y = selectline.Begin.Y;
 						selectline.Begin.X = rcSize.Left;
 						selectline.End.X = rcSize.Right;
@@ -204,10 +204,10 @@ namespace CalendarVisualDesigner
 			public bool MoveNext()
 			{
 				bool ret = true;
-				m_nCurrentRug += 1;
-				if (m_nCurrentRug == m_Ladder.GetCellsCount() - 1)
+				m_nCurrentRung += 1;
+				if (m_nCurrentRung == m_Ladder.GetCellsCount() - 1)
 				{
-					m_nCurrentRug = -1;
+					m_nCurrentRung = -1;
 					ret = false;
 				}
 				return ret;
@@ -215,7 +215,7 @@ namespace CalendarVisualDesigner
 		
 			public void Reset()
 			{
-				m_nCurrentRug = -1;
+				m_nCurrentRung = -1;
 			}
 		}
 	}

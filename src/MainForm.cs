@@ -89,7 +89,7 @@ namespace CalendarVisualDesigner
 		internal System.Windows.Forms.MenuItem menuItem_Format_CenterVert;
 		internal System.Windows.Forms.MenuItem menuItem_Format_separator3;
 		internal System.Windows.Forms.MenuItem menuItem_Format_AlignMonthsAsChain;
-		internal System.Windows.Forms.MenuItem MenuItem1;
+		internal System.Windows.Forms.MenuItem menuItem_Help;
 		internal System.Windows.Forms.MenuItem menuItem_Format_separator4;
 		internal System.Windows.Forms.MenuItem menuItem_Format_separator1;
 		internal System.Windows.Forms.ToolBarButton toolBarButton_File_New;
@@ -448,7 +448,7 @@ namespace CalendarVisualDesigner
 			this.menuItem_Format_SwapCells = new System.Windows.Forms.MenuItem();
 			this.menuItem_Service = new System.Windows.Forms.MenuItem();
 			this.menuItem_Service_Options = new System.Windows.Forms.MenuItem();
-			this.MenuItem1 = new System.Windows.Forms.MenuItem();
+			this.menuItem_Help = new System.Windows.Forms.MenuItem();
 			this.menuItem_Help_About = new System.Windows.Forms.MenuItem();
 			this.ToolBarButton1 = new System.Windows.Forms.ToolBarButton();
 			this.statusBar_main = new CalendarVisualDesigner.StatusBarEx();
@@ -920,7 +920,7 @@ namespace CalendarVisualDesigner
 																						  this.menuItem_Select,
 																						  this.menuItem_Format,
 																						  this.menuItem_Service,
-																						  this.MenuItem1});
+																						  this.menuItem_Help});
 			// 
 			// MenuItem_File
 			// 
@@ -1278,12 +1278,12 @@ namespace CalendarVisualDesigner
 			this.menuItem_Service_Options.Text = "&Options...";
 			this.menuItem_Service_Options.Click += new System.EventHandler(this.menuItem_Service_Options_Click);
 			// 
-			// MenuItem1
+			// menuItem_Help
 			// 
-			this.MenuItem1.Index = 7;
-			this.MenuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuItem_Help.Index = 7;
+			this.menuItem_Help.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.menuItem_Help_About});
-			this.MenuItem1.Text = "&Help";
+			this.menuItem_Help.Text = "&Help";
 			// 
 			// menuItem_Help_About
 			// 
