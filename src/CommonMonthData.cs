@@ -262,9 +262,9 @@ namespace CalendarVisualDesigner
             // Starting from a real date lets the document's calendar produce each weekday in turn,
             // instead of relying on a fixed list of names.
             DateTime dt = new DateTime(m_doc.Year, 1, 1);
-            // A value of 0 in DayOfWeek is Sunday. This loop moves forward from 1 January to the
-            // first Sunday of the year, which takes at most six steps.
-            while ((int)m_doc.Culture.Calendar.GetDayOfWeek(dt) != 0)
+            // This loop moves forward from 1 January to the first Sunday of the year, which takes
+            // at most six steps.
+            while (m_doc.Culture.Calendar.GetDayOfWeek(dt) != DayOfWeek.Sunday)
                 dt = m_doc.Culture.Calendar.AddDays(dt, 1); 
             // The do-while always measures the starting Sunday and then stops on returning to the
             // next Sunday. That is exactly seven names, Sunday through Saturday, regardless of
@@ -279,7 +279,7 @@ namespace CalendarVisualDesigner
                 m_DoWNameMaxSize.Height = Math.Max(m_DoWNameMaxSize.Height, sz.Height);
                 dt = m_doc.Culture.Calendar.AddDays(dt, 1); 
             }
-            while ((int)m_doc.Culture.Calendar.GetDayOfWeek(dt) != 0);
+            while (m_doc.Culture.Calendar.GetDayOfWeek(dt) != DayOfWeek.Sunday);
 
             m_bNeedRecalcDoWNameMaxSize = false;
 

@@ -619,18 +619,18 @@ namespace CalendarVisualDesigner
 		public event ResetMinSizeEventHandler ResetMinSize
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add{evResetMinSize=(ResetMinSizeEventHandler)Delegate.Combine(evResetMinSize,value);}
+			add{evResetMinSize+=value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove    {evResetMinSize=(ResetMinSizeEventHandler)Delegate.Remove(evResetMinSize,value);}
+			remove    {evResetMinSize-=value;}
 		}
 		//*************************************************************
 	
 		public event MarginIsChangedEventHandler MarginIsChanged
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add{evMarginIsChanged=(MarginIsChangedEventHandler)Delegate.Combine(evMarginIsChanged,value);}
+			add{evMarginIsChanged+=value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove    {evMarginIsChanged=(MarginIsChangedEventHandler)Delegate.Remove(evMarginIsChanged,value);}
+			remove    {evMarginIsChanged-=value;}
 		}
 	}
 	#endregion

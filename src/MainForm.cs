@@ -1651,7 +1651,7 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		private void menuItem_View_Zoom_100_Click(object sender, System.EventArgs e)
 		{
-			panel_DocumentView.Zoom = (float)1;
+			panel_DocumentView.Zoom = 1f;
 			panel_DocumentView.Invalidate();
 			mainMenu_Update();
 		}
@@ -1662,7 +1662,7 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		private void menuItem_View_Zoom_50_Click(object sender, System.EventArgs e)
 		{
-			panel_DocumentView.Zoom = (float)0.5;
+			panel_DocumentView.Zoom = 0.5f;
 			panel_DocumentView.Invalidate();
 			mainMenu_Update();
 		}
@@ -1673,7 +1673,7 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		private void menuItem_View_Zoom_25_Click(object sender, System.EventArgs e)
 		{
-			panel_DocumentView.Zoom = (float)0.25;
+			panel_DocumentView.Zoom = 0.25f;
 			panel_DocumentView.Invalidate();
 			mainMenu_Update();
 		}
@@ -1684,7 +1684,7 @@ namespace CalendarVisualDesigner
 		/// </summary>
 		private void menuItem_View_Zoom_10_Click(object sender, System.EventArgs e)
 		{
-			panel_DocumentView.Zoom = (float)0.1;
+			panel_DocumentView.Zoom = 0.1f;
 			panel_DocumentView.Invalidate();
 			mainMenu_Update();
 		}

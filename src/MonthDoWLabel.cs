@@ -52,7 +52,7 @@ namespace CalendarVisualDesigner
             Rectangle rect = GetInteriorRect();
 
             PointF pos = PointF.Empty;
-            SizeF size = new SizeF((float)rect.Width, (float)rect.Height);
+            SizeF size = new SizeF(rect.Width, rect.Height);
 
             StringFormat format = new StringFormat();
             format.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
@@ -155,8 +155,8 @@ namespace CalendarVisualDesigner
                 String dayOfWeekName = m_doc.GetDayOfWeekName(date);
 
                 Brush brush;
-                // Day of week 0 is Sunday, which gets its own text colour.
-                if ((int)m_doc.Culture.Calendar.GetDayOfWeek(date) == 0)
+                // Sunday gets its own text colour.
+                if (m_doc.Culture.Calendar.GetDayOfWeek(date) == DayOfWeek.Sunday)
                     brush = sundayTextBrush;
                 else
                     brush = textBrush;

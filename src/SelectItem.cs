@@ -193,25 +193,25 @@ namespace CalendarVisualDesigner
 			// The accessors are synchronized so that concurrent add and remove calls do not lose
 			// handlers when the delegates are combined.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add{evSelectItemPropertyChanged=(SelectItemPropertyChangedEventHandler)Delegate.Combine(evSelectItemPropertyChanged,value);}
+			add{evSelectItemPropertyChanged+=value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove    {evSelectItemPropertyChanged=(SelectItemPropertyChangedEventHandler)Delegate.Remove(evSelectItemPropertyChanged,value);}
+			remove    {evSelectItemPropertyChanged-=value;}
 		}
 
 		public event IsSelectedChangedEventHandler IsSelectedChanged
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add{evIsSelectedChanged=(IsSelectedChangedEventHandler)Delegate.Combine(evIsSelectedChanged,value);}
+			add{evIsSelectedChanged+=value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove    {evIsSelectedChanged=(IsSelectedChangedEventHandler)Delegate.Remove(evIsSelectedChanged,value);}
+			remove    {evIsSelectedChanged-=value;}
 		}
 
 		public event SelectItemNameChangedEventHandler SelectItemNameChanged
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add{evSelectItemNameChanged=(SelectItemNameChangedEventHandler)Delegate.Combine(evSelectItemNameChanged,value);}
+			add{evSelectItemNameChanged+=value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove    {evSelectItemNameChanged=(SelectItemNameChangedEventHandler)Delegate.Remove(evSelectItemNameChanged,value);}
+			remove    {evSelectItemNameChanged-=value;}
 		}
 
 
