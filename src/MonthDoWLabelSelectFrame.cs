@@ -72,7 +72,7 @@ namespace CalendarVisualDesigner
 			{
 				// Each enumeration starts from the first line, also after one that was left early.
 				Reset();
-				return (IEnumerator<SelectFrame.Line>)this;
+				return this;
 			}
 
 			#endregion
@@ -82,7 +82,7 @@ namespace CalendarVisualDesigner
 			IEnumerator IEnumerable.GetEnumerator()
 			{
 				Reset();
-				return (IEnumerator)this;
+				return this;
 			}
 
 			#endregion

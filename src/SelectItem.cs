@@ -162,9 +162,9 @@ namespace CalendarVisualDesigner
 		{
 			if(IsInitialized && this is IChild)
 			{
-				IParent m_Parent=((IChild)this).Parent;
-				if(m_Parent!=null)
-					((SelectItem)((IChild)this).Parent).OnChildChanged(source);
+				IParent parent=((IChild)this).Parent;
+				if(parent!=null)
+					((SelectItem)parent).OnChildChanged(source);
 			}
 		}
 
