@@ -1381,7 +1381,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Toolbar Click
-		/// OK
 		/// </summary>
 		private void toolBar_Main_ButtonClick(Object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
@@ -1584,7 +1583,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: File->New
-		/// OK
 		/// </summary>
 		private void menuItem_File_New_Click(object sender, System.EventArgs e)
 		{
@@ -1593,7 +1591,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: File->Open
-		/// OK
 		/// </summary>
 		private void menuItem_File_Open_Click(object sender, System.EventArgs e)
 		{
@@ -1602,7 +1599,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: File->Save
-		/// OK
 		/// </summary>
 		private void menuItem_File_Save_Click(object sender, System.EventArgs e)
 		{
@@ -1611,7 +1607,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: File->SaveAs...
-		/// OK
 		/// </summary>
 		private void menuItem_File_SaveAs_Click(object sender, System.EventArgs e)
 		{
@@ -1628,7 +1623,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: File->Exit
-		/// OK
 		/// </summary>
 		private void menuItem_File_Exit_Click(object sender, System.EventArgs e)
 		{
@@ -1647,7 +1641,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: View->Zoom->100
-		/// OK
 		/// </summary>
 		private void menuItem_View_Zoom_100_Click(object sender, System.EventArgs e)
 		{
@@ -1658,7 +1651,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: View->Zoom->50
-		/// OK
 		/// </summary>
 		private void menuItem_View_Zoom_50_Click(object sender, System.EventArgs e)
 		{
@@ -1669,7 +1661,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: View->Zoom->25
-		/// OK
 		/// </summary>
 		private void menuItem_View_Zoom_25_Click(object sender, System.EventArgs e)
 		{
@@ -1680,7 +1671,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: View->Zoom->10
-		/// OK
 		/// </summary>
 		private void menuItem_View_Zoom_10_Click(object sender, System.EventArgs e)
 		{
@@ -1691,7 +1681,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: View->Designer Marks
-		/// OK
 		/// </summary>
 		private void menuItem_View_DesignerMarks_Click(object sender, System.EventArgs e)
 		{
@@ -1704,7 +1693,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Designer->New Custom Item
-		/// OK
 		/// </summary>
 		private void menuItem_Designer_NewCustomItem_Click(object sender, System.EventArgs e)
 		{
@@ -1714,7 +1702,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Designer->Delete Custom Item
-		/// OK
 		/// </summary>
 		private void menuItem_Designer_DeleteCustomItem_Click(object sender, System.EventArgs e)
 		{
@@ -1724,7 +1711,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Designer->Normal Edit
-		/// OK
 		/// </summary>
 		private void menuItem_Designer_NormalEdit_Click(object sender, System.EventArgs e)
 		{
@@ -1735,7 +1721,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Designer->Select Area
-		/// OK
 		/// </summary>
 		private void menuItem_Designer_SelectArea_Click(object sender, System.EventArgs e)
 		{
@@ -1752,7 +1737,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Designer->Pick Color
-		/// OK
 		/// </summary>
 		private void menuItem_Designer_PickColor_Click(object sender, System.EventArgs e)
 		{
@@ -1761,7 +1745,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Select->Next Root
-		/// OK
 		/// </summary>
 		private void menuItem_Select_NextRoot_Click(object sender, System.EventArgs e)
 		{
@@ -1771,7 +1754,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Select->Prev Root
-		/// OK
 		/// </summary>
 		private void menuItem_Select_PrevRoot_Click(object sender, System.EventArgs e)
 		{
@@ -1781,7 +1763,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Select->Parent
-		/// OK
 		/// </summary>
 		private void menuItem_Select_Parent_Click(object sender, System.EventArgs e)
 		{
@@ -1791,7 +1772,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Select->Child
-		/// OK
 		/// </summary>
 		private void menuItem_Select_Child_Click(object sender, System.EventArgs e)
 		{
@@ -1803,7 +1783,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Align Months as Chain
-		/// OK
 		/// </summary>
 		private void menuItem_Format_AlignMonthsAsChain_Click(object sender, System.EventArgs e)
 		{
@@ -1813,7 +1792,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Align Left
-		/// OK
 		/// </summary>
 		private void menuItem_Format_AlignLeft_Click(object sender, System.EventArgs e)
 		{
@@ -1823,7 +1801,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Align Right
-		/// OK
 		/// </summary>
 		private void menuItem_Format_AlignRight_Click(object sender, System.EventArgs e)
 		{
@@ -1833,7 +1810,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Align Top
-		/// OK
 		/// </summary>
 		private void menuItem_Format_AlignTop_Click(object sender, System.EventArgs e)
 		{
@@ -1843,7 +1819,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Align Bottom
-		/// OK
 		/// </summary>
 		private void menuItem_Format_AlignBottom_Click(object sender, System.EventArgs e)
 		{
@@ -1853,7 +1828,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Center Horizontally
-		/// OK
 		/// </summary>
 		private void menuItem_Format_CenterHorz_Click(object sender, System.EventArgs e)
 		{
@@ -1863,7 +1837,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Center Vertically
-		/// OK
 		/// </summary>
 		private void menuItem_Format_CenterVert_Click(object sender, System.EventArgs e)
 		{
@@ -1873,7 +1846,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Horz Spacing Equal
-		/// OK
 		/// </summary>
 		private void menuItem_Format_HorzSpacingEqual_Click(object sender, System.EventArgs e)
 		{
@@ -1883,7 +1855,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Vert Spacing Equal
-		/// OK
 		/// </summary>
 		private void menuItem_Format_VertSpacingEqual_Click(object sender, System.EventArgs e)
 		{
@@ -1893,7 +1864,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Bring Forward
-		/// OK
 		/// </summary>
 		private void menuItem_Format_BringForward_Click(object sender, System.EventArgs e)
 		{
@@ -1903,7 +1873,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Send Backward
-		/// OK
 		/// </summary>
 		private void menuItem_Format_SendBackward_Click(object sender, System.EventArgs e)
 		{
@@ -1913,7 +1882,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Bring to Front
-		/// OK
 		/// </summary>
 		private void menuItem_Format_BringToFront_Click(object sender, System.EventArgs e)
 		{
@@ -1923,7 +1891,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Format->Send to Back
-		/// OK
 		/// </summary>
 		private void menuItem_Format_SendToBack_Click(object sender, System.EventArgs e)
 		{
@@ -1942,7 +1909,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Service->Options...
-		/// OK
 		/// </summary>
 		private void menuItem_Service_Options_Click(object sender, System.EventArgs e)
 		{
@@ -1954,7 +1920,6 @@ namespace CalendarVisualDesigner
 
 		/// <summary>
 		/// Menu Handler: Help->About...
-		/// OK
 		/// </summary>
 		private void menuItem_Help_About_Click(object sender, System.EventArgs e)
 		{
